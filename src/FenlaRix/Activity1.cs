@@ -1,10 +1,7 @@
 using Android.App;
 using Android.Content;
 using Android.OS;
-using Android.Runtime;
-using Android.Util;
 using Android.Views;
-using Android.Widget;
 using halmavs2015;
 using halmavs2015.screens.FormGame;
 

@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Input.Touch;
 using PhantomEngine2D.BaseObjects;
-using PhantomEngine2D.BaseObjects.UIElements;
 using Microsoft.Xna.Framework.Media;
 using System.IO;
 

@@ -2,7 +2,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using PhantomEngine2D;
 using PhantomEngine2D.BaseObjects;
-using PhantomEngine2D.BaseObjects.UIElements;
 
 
 namespace halmavs2015

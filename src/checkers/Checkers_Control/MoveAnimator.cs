@@ -179,7 +179,7 @@ namespace checkers.Checkers_Control
         private Vector2 GetPosition(int move)
         {
             Vector2 boardSquareWidth=new Vector2(_rect.Width / BoardConstants.Cols,_rect.Height / BoardConstants.Rows);
-            Location xx = Location.FromPosition(move);
+            Location xx = Draralio.Checkers.Model.Location.FromPosition(move);
             int px=(int)((BoardConstants.Cols-1-xx.Col)*boardSquareWidth.X+_rect.X);
             int py = (int)((BoardConstants.Rows - 1 - xx.Row) * boardSquareWidth.Y + _rect.Y);
             

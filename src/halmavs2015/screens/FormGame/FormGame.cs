@@ -2,8 +2,6 @@ using CLF_win_4test;
 using System;
 
 using checkers.Checkers_Control;
-using checkers.Control;
-using checkers.Control.Events;
 using PhantomEngine2D.GUI;
 
 namespace halmavs2015.screens.FormGame {

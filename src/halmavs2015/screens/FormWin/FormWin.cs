@@ -1,6 +1,5 @@
 using GDS.Monogame.ParticleSystem;
 
-using Android.Util;
 
 namespace halmavs2015.screens.FormWin {
 	class FormWin : PhantomEngine2D.ScreenManager.Screen {
