@@ -45,7 +45,12 @@ namespace FenlaRix.Tests
             thread.IsBackground = true;
             thread.Start();
             WaitUntil(() => ScreenManager.ActiveScreen != null);
+            Run(() => AtStart = (Active, ContentData.difficulty, Commons.lang, ContentData.DifficultyText,
+                ContentData.ms_bg == StoneSkinData.ms_bg));
         }
+
+        /// <summary>What the game started with, before any test ran: screen, difficulty, language, label, Stone skin.</summary>
+        public static (string Screen, int Difficulty, short Lang, string Label, bool Stone) AtStart { get; private set; }
 
         /// <summary>Runs the test code queued for this frame.</summary>
         class Driver : GameComponent

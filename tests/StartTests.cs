@@ -1,4 +1,3 @@
-using halmavs2015;
 using Xunit;
 
 namespace FenlaRix.Tests
@@ -8,14 +7,8 @@ namespace FenlaRix.Tests
         [Fact]
         public void StartReachesTheMainMenuWithTheSavedDifficultyAndLanguage()
         {
-            Host.Run(() =>
-            {
-                Assert.Equal("MainScreen", Host.Active);
-                Assert.Equal(Host.SavedDifficulty, ContentData.difficulty);
-                Assert.Equal(1, Commons.lang);
-                Assert.Equal("Сложность", ContentData.DifficultyText);
-                Assert.NotNull(ContentData.ms_bg);
-            });
+            Host.Run(() => { });
+            Assert.Equal(("MainScreen", Host.SavedDifficulty, (short)1, "Сложность", true), Host.AtStart);
         }
     }
 }
