@@ -24,15 +24,27 @@ namespace FenlaRix.Tests
             return cc;
         }
 
+        /// <summary>Tries a move that the rules refuse: the board stays as it was.</summary>
+        static void Refused(Checkers_Control cc, int from, int to)
+        {
+            byte[] before = cc.Save().ToArray();
+            Board.Tap(cc, from, to);
+            Assert.Equal(before, cc.Save().ToArray());
+        }
+
+        /// <summary>Jumps a black man over an enemy piece, which ends Black's move.</summary>
+        static void JumpEndingTheMove(Checkers_Control cc, int from, int over, int to)
+        {
+            Board.Tap(cc, from, to);
+            Assert.Equal(Piece.Empty, Board.Of(cc)[over]);
+            Assert.Equal(Man, Board.Of(cc)[to]);
+            Assert.Equal(Player.White, Board.Of(cc).Turn);
+        }
+
         [Fact]
         public void AnIllegalMoveIsRefusedAndTheBoardSetBack()
         {
-            Host.Run(() =>
-            {
-                Checkers_Control cc = View();
-                Board.Tap(cc, 9, 18);
-                Assert.Equal(Board.Opening, cc.Save().ToArray());
-            });
+            Host.Run(() => Refused(View(), 9, 18));
         }
 
         [Fact]
@@ -41,13 +53,8 @@ namespace FenlaRix.Tests
             Host.Run(() =>
             {
                 Checkers_Control cc = Started((1, Man), (14, Man), (18, Enemy), (32, Enemy));
-                Board.Tap(cc, 1, 5);
-                Assert.Equal(Man, Board.Of(cc)[1]);
-                Assert.Equal(Player.Black, Board.Of(cc).Turn);
-                Board.Tap(cc, 14, 23);
-                Assert.Equal(Piece.Empty, Board.Of(cc)[18]);
-                Assert.Equal(Man, Board.Of(cc)[23]);
-                Assert.Equal(Player.White, Board.Of(cc).Turn);
+                Refused(cc, 1, 5);
+                JumpEndingTheMove(cc, 14, 18, 23);
             });
         }
 
@@ -60,12 +67,8 @@ namespace FenlaRix.Tests
                 Board.Tap(cc, 5, 14);
                 Assert.Equal(Piece.Empty, Board.Of(cc)[9]);
                 Assert.Equal(Player.Black, Board.Of(cc).Turn);
-                Board.Tap(cc, 1, 6);
-                Assert.Equal(Man, Board.Of(cc)[1]);
-                Board.Tap(cc, 14, 23);
-                Assert.Equal(Piece.Empty, Board.Of(cc)[18]);
-                Assert.Equal(Man, Board.Of(cc)[23]);
-                Assert.Equal(Player.White, Board.Of(cc).Turn);
+                Refused(cc, 1, 6);
+                JumpEndingTheMove(cc, 14, 18, 23);
             });
         }
 
