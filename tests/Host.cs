@@ -27,7 +27,9 @@ namespace FenlaRix.Tests
         [ModuleInitializer]
         internal static void KeepPlayersFilesApart()
         {
-            string data = Path.Combine(Path.GetTempPath(), "fenlarix-tests-" + Guid.NewGuid().ToString("N"));
+            string data = Path.Combine(AppContext.BaseDirectory, "saved");
+            if (Directory.Exists(data))
+                Directory.Delete(data, true);
             Directory.CreateDirectory(data);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", data);
         }
