@@ -96,7 +96,7 @@ namespace FenlaRix.Tests
 
         public static BinaryReader Saved(string file)
         {
-            return new BinaryReader(FileSystemUtils.load(file)) { BaseStream = { Position = 0 } };
+            return new BinaryReader(FileSystemUtils.load(file));
         }
 
         /// <summary>A press and a release at one point, each in a frame of the screens.</summary>

@@ -36,6 +36,7 @@ namespace halmavs2015
             {
                 fs.CopyTo(ms);
             }
+            ms.Position = 0;
             return ms;
         }
 

@@ -42,7 +42,6 @@ namespace halmavs2015
             {
                 using (MemoryStream ms = FileSystemUtils.load(fn))
                 {
-                    ms.Position = 0;
                     ContentData.difficulty = new BinaryReader(ms).ReadInt32();
                 }
             }
