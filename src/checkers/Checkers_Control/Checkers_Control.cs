@@ -40,7 +40,7 @@ namespace checkers.Checkers_Control
         /// Skin textures in the order Draw uses them: board background, white checker, white king,
         /// black checker and black king.
         /// </summary>
-        Texture2D _bt,_wc,_wking,_bc, _bging;
+        Texture2D _bt,_wc,_wking,_bc, _bking;
 		
         MoveAnimator MoveAnimator=new MoveAnimator()	;
         /// <summary>
@@ -85,23 +85,23 @@ namespace checkers.Checkers_Control
         int level = 3;
         Point mousepos = new Point(-1, -1);
 
-        public void SetSkin(Texture2D bt, Texture2D wc, Texture2D wking, Texture2D bc, Texture2D bging)
+        public void SetSkin(Texture2D bt, Texture2D wc, Texture2D wking, Texture2D bc, Texture2D bking)
         {
             this._bt = bt;
             this._wc = wc;
             this._wking = wking;
             this._bc = bc;
-            this._bging = bging;
+            this._bking = bking;
             
         }
-        public Checkers_Control(Rectangle rect, Texture2D bt, Texture2D wc, Texture2D wking, Texture2D bc, Texture2D bging)
+        public Checkers_Control(Rectangle rect, Texture2D bt, Texture2D wc, Texture2D wking, Texture2D bc, Texture2D bking)
         {
             _rect = rect;
             this._bt = bt;
             this._wc = wc;
             this._wking = wking;
             this._bc = bc;
-            this._bging = bging;
+            this._bking = bking;
 
             board = new Checkerboard();
             presenter = new BoardPresenter(this);
@@ -204,17 +204,16 @@ namespace checkers.Checkers_Control
                             if (selectable && currentSquare != Piece.Empty)
                             {
                                 checkerpos = pos;
-                                Location xx = Location.FromPosition(pos);
                                 // Square size is the board rectangle divided by columns and rows;
                                 // for example, an 800-pixel-wide board with 8 columns gives
                                 // 100-pixel squares. GetSquareNum supplies the mirrored screen
                                 // column and row for the highlight.
-                                Vector2 boardSquareWidth = new Vector2(_rect.Width / BoardConstants.Cols,
-                                                                       _rect.Height / BoardConstants.Rows);
-                                Vector2 test = GetSquareNum(pos);
-                                _selectedPosRect = new Rectangle((int)(this._rect.X + boardSquareWidth.X * test.X),
-                                                                 (int)(this._rect.Y + boardSquareWidth.Y * test.Y),
-                                                                 (int)boardSquareWidth.X, (int)boardSquareWidth.Y);
+                                Vector2 squareSize = new Vector2(_rect.Width / BoardConstants.Cols,
+                                                                 _rect.Height / BoardConstants.Rows);
+                                Vector2 square = GetSquareNum(pos);
+                                _selectedPosRect = new Rectangle((int)(this._rect.X + squareSize.X * square.X),
+                                                                 (int)(this._rect.Y + squareSize.Y * square.Y),
+                                                                 (int)squareSize.X, (int)squareSize.Y);
                                 _isCounterSelected = true;
                                 
                             }
@@ -304,7 +303,7 @@ namespace checkers.Checkers_Control
                                 sb.Draw(_bc, rect, Color.White);
                                 break;
                             case Piece.BlackKing:
-                                sb.Draw(_bging, rect, Color.White);
+                                sb.Draw(_bking, rect, Color.White);
                                 break;
                             default:
                                 break;

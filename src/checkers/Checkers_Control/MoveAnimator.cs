@@ -34,7 +34,7 @@ namespace checkers.Checkers_Control
         /// moves[Count - 1].
         /// </summary>
         public Move moves;
-        Texture2D _bging;
+        Texture2D _texture;
         Rectangle _rect;
 
         /// <summary>
@@ -71,11 +71,11 @@ namespace checkers.Checkers_Control
         private Vector2 destination;
         private Vector2 location;
         private Vector2 startposition;
-        internal void Start(Move move,Texture2D _bging,Rectangle _rect)
+        internal void Start(Move move,Texture2D texture,Rectangle rect)
         {
             this.moves = move;
-            this._bging = _bging;
-            this._rect = _rect;
+            this._texture = texture;
+            this._rect = rect;
             PrepareToMove();
         }
         public void Update(GameTime gameTime)
@@ -111,14 +111,14 @@ namespace checkers.Checkers_Control
                         {
                             float moveDistance = 0;
                             Vector2.Distance(ref startposition, ref destination, out moveDistance);
-                            float b = 0;
-                            Vector2.Distance(ref location, ref destination, out b);
-                            // d2 is the fraction of the step still to go: 1 at the start, 0 at the
-                            // end. cos(3.2 * d2 - 1.6) is about -0.03 at both ends and 1 at d2 =
-                            // 0.5, so the piece is drawn at nearly double size halfway through a
-                            // step.
-                            float d2 = b / moveDistance;
-                            _sizefactor = Math.Cos(3.2f * d2 - 1.6f);
+                            float distanceLeft = 0;
+                            Vector2.Distance(ref location, ref destination, out distanceLeft);
+                            // fractionLeft is the fraction of the step still to go: 1 at the
+                            // start, 0 at the end. cos(3.2 * fractionLeft - 1.6) is about -0.03
+                            // at both ends and 1 at fractionLeft = 0.5, so the piece is drawn at
+                            // nearly double size halfway through a step.
+                            float fractionLeft = distanceLeft / moveDistance;
+                            _sizefactor = Math.Cos(3.2f * fractionLeft - 1.6f);
                         }
                         // Returning skips the end-of-path check for this frame.
                         return;
@@ -143,14 +143,14 @@ namespace checkers.Checkers_Control
                 // The rectangle grows by _sizefactor square widths and is shifted back by half
                 // that growth, so it stays centred on the square whose top-left corner is
                 // location. At a factor of 1 it is twice the square size.
-                Vector2 boardSquareWidth = new Vector2(_rect.Width / BoardConstants.Cols,
+                Vector2 squareSize = new Vector2(_rect.Width / BoardConstants.Cols,
                                                                        _rect.Height / BoardConstants.Rows);
                 Rectangle r = new Rectangle(
-                    (int)(location.X - boardSquareWidth.X * _sizefactor / 2),
-                    (int)(location.Y - boardSquareWidth.Y * _sizefactor / 2),
-                     (int)(boardSquareWidth.X + boardSquareWidth.X * _sizefactor),
-                     (int)(boardSquareWidth.Y + boardSquareWidth.Y * _sizefactor));
-                sb.Draw(_bging, r, Color.White);
+                    (int)(location.X - squareSize.X * _sizefactor / 2),
+                    (int)(location.Y - squareSize.Y * _sizefactor / 2),
+                     (int)(squareSize.X + squareSize.X * _sizefactor),
+                     (int)(squareSize.Y + squareSize.Y * _sizefactor));
+                sb.Draw(_texture, r, Color.White);
             }
         }
         /// <summary>
@@ -178,10 +178,10 @@ namespace checkers.Checkers_Control
         /// </summary>
         private Vector2 GetPosition(int move)
         {
-            Vector2 boardSquareWidth=new Vector2(_rect.Width / BoardConstants.Cols,_rect.Height / BoardConstants.Rows);
-            Location xx = Draralio.Checkers.Model.Location.FromPosition(move);
-            int px=(int)((BoardConstants.Cols-1-xx.Col)*boardSquareWidth.X+_rect.X);
-            int py = (int)((BoardConstants.Rows - 1 - xx.Row) * boardSquareWidth.Y + _rect.Y);
+            Vector2 squareSize=new Vector2(_rect.Width / BoardConstants.Cols,_rect.Height / BoardConstants.Rows);
+            Location square = Draralio.Checkers.Model.Location.FromPosition(move);
+            int px=(int)((BoardConstants.Cols-1-square.Col)*squareSize.X+_rect.X);
+            int py = (int)((BoardConstants.Rows - 1 - square.Row) * squareSize.Y + _rect.Y);
             
             return new Vector2(px,py);
         }
