@@ -13,9 +13,9 @@ namespace FenlaRix {
 		, AlwaysRetainTaskState = true
 		, LaunchMode = Android.Content.PM.LaunchMode.SingleInstance
 		, ScreenOrientation = Android.Content.PM.ScreenOrientation.SensorPortrait
-		, ConfigurationChanges = ((Android.Content.PM.ConfigChanges)((((Android.Content.PM.ConfigChanges.Orientation | Android.Content.PM.ConfigChanges.ScreenSize)
-			| Android.Content.PM.ConfigChanges.KeyboardHidden)
-			| Android.Content.PM.ConfigChanges.Keyboard)))
+		, ConfigurationChanges = Android.Content.PM.ConfigChanges.Orientation | Android.Content.PM.ConfigChanges.ScreenSize
+			| Android.Content.PM.ConfigChanges.KeyboardHidden
+			| Android.Content.PM.ConfigChanges.Keyboard
 	)]
 	public class Activity1 : Microsoft.Xna.Framework.AndroidGameActivity {
 		protected override void OnCreate(Bundle bundle) {
