@@ -62,8 +62,6 @@ namespace halmavs2015.screens.FormGame {
 			: base("FormGame") {
 			this.graphicsDevice = graphicsDevice;
 			Commons.Game.Exiting += new System.EventHandler<System.EventArgs>(Game_Exiting);
-			var H = Commons.GraphicsDeviceManager.PreferredBackBufferHeight;
-			var W = Commons.GraphicsDeviceManager.PreferredBackBufferWidth;
 		}
 
 		void Game_Exiting(object sender, System.EventArgs e) {
@@ -96,8 +94,8 @@ namespace halmavs2015.screens.FormGame {
 			button_menu = new PhantomEngine2D.GUI.ContentButton() {
 				NormalDrawable = new PhantomEngine2D.GUI.TextureDrawable(ContentData.game_button_menu),
 				ClickedDrawable = new PhantomEngine2D.GUI.TextureDrawable(ContentData.game_button_menu_down),
-				MarginVert = 20,
-				MarginHoriz = 20,
+				MarginVert = MarginVert,
+				MarginHoriz = MarginHoriz,
 				VAlignment = PhantomEngine2D.GUI.GuiAlignment.Near,
 				HAlignment = PhantomEngine2D.GUI.GuiAlignment.Near
 			};
@@ -106,8 +104,8 @@ namespace halmavs2015.screens.FormGame {
 			button_settings = new PhantomEngine2D.GUI.ContentButton() {
 				NormalDrawable = new PhantomEngine2D.GUI.TextureDrawable(ContentData.game_button_setting),
 				ClickedDrawable = new PhantomEngine2D.GUI.TextureDrawable(ContentData.game_button_setting_down),
-				MarginVert = 20,
-				MarginHoriz = 20,
+				MarginVert = MarginVert,
+				MarginHoriz = MarginHoriz,
 				VAlignment = PhantomEngine2D.GUI.GuiAlignment.Near,
 				HAlignment = PhantomEngine2D.GUI.GuiAlignment.Far
 			};
@@ -116,7 +114,7 @@ namespace halmavs2015.screens.FormGame {
 			button_undo = new PhantomEngine2D.GUI.ContentButton() {
 				NormalDrawable = new PhantomEngine2D.GUI.TextureDrawable(ContentData.game_button_undo),
 				ClickedDrawable = new PhantomEngine2D.GUI.TextureDrawable(ContentData.game_button_undo_down),
-				MarginVert = 120, MarginHoriz = 20,
+				MarginVert = 120, MarginHoriz = MarginHoriz,
 				VAlignment = PhantomEngine2D.GUI.GuiAlignment.Far,
 				HAlignment = PhantomEngine2D.GUI.GuiAlignment.Near
 			};
@@ -124,7 +122,7 @@ namespace halmavs2015.screens.FormGame {
 			button_redo = new PhantomEngine2D.GUI.ContentButton() {
 				NormalDrawable = new PhantomEngine2D.GUI.TextureDrawable(ContentData.game_button_redo),
 				ClickedDrawable = new PhantomEngine2D.GUI.TextureDrawable(ContentData.game_button_redo_down),
-				MarginVert = 120, MarginHoriz = 20,
+				MarginVert = 120, MarginHoriz = MarginHoriz,
 				VAlignment = PhantomEngine2D.GUI.GuiAlignment.Far,
 				HAlignment = PhantomEngine2D.GUI.GuiAlignment.Far
 			};
