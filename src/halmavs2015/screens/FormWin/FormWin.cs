@@ -8,12 +8,12 @@ namespace halmavs2015.screens.FormWin {
 		PhantomEngine2D.GUI.GuiManager gm;
 		Microsoft.Xna.Framework.Matrix globalTransformationMatrix = Microsoft.Xna.Framework.Matrix.Identity;
 		Microsoft.Xna.Framework.Graphics.GraphicsDevice graphicsDevice;
-		Microsoft.Xna.Framework.Vector2 pos2 = new Microsoft.Xna.Framework.Vector2(240, 170);
+		Microsoft.Xna.Framework.Vector2 emitPosition = new Microsoft.Xna.Framework.Vector2(240, 170);
 		ParticleSystemManager ParticleManager;
 
 		PhantomEngine2D.GUI.ContentButton button_return;
 		Microsoft.Xna.Framework.Graphics.Texture2D wintext;
-		Microsoft.Xna.Framework.Rectangle r = new Microsoft.Xna.Framework.Rectangle(Commons.ScreenSize.Width / 2 - 240, 430, 480, 154);
+		Microsoft.Xna.Framework.Rectangle wintextRect = new Microsoft.Xna.Framework.Rectangle(Commons.ScreenSize.Width / 2 - 240, 430, 480, 154);
 		public static bool wwin;
 
 		public FormWin(Microsoft.Xna.Framework.Graphics.GraphicsDevice graphicsDevice)
@@ -113,10 +113,10 @@ namespace halmavs2015.screens.FormWin {
 			);
 		}
 		public override bool OnActivateScreen() {
-			r = new Microsoft.Xna.Framework.Rectangle(Commons.ScreenSize.Width / 2 - 240, 430, 480, 154);
+			wintextRect = new Microsoft.Xna.Framework.Rectangle(Commons.ScreenSize.Width / 2 - 240, 430, 480, 154);
 			if (wwin) {
 				wintext = ContentData.blackwon2;
-				r = new Microsoft.Xna.Framework.Rectangle(Commons.ScreenSize.Width / 2 - 240, 200, 480, 400);
+				wintextRect = new Microsoft.Xna.Framework.Rectangle(Commons.ScreenSize.Width / 2 - 240, 200, 480, 400);
 			}
 			else
 				wintext = ContentData.whitewon;
@@ -141,8 +141,8 @@ namespace halmavs2015.screens.FormWin {
 		}
 		public override void Update(Microsoft.Xna.Framework.GameTime gameTime) {
 			gm.Update(gameTime);
-			(ParticleManager["Emitter"].ParticleSystem as ParticleSystemBase).AddParticles(pos2);
-			(ParticleManager["Spark"].ParticleSystem as ParticleSystemBase).AddParticles(pos2);
+			ParticleManager["Emitter"].ParticleSystem.AddParticles(emitPosition);
+			ParticleManager["Spark"].ParticleSystem.AddParticles(emitPosition);
 			ParticleManager.Update(gameTime);
 			base.Update(gameTime);
 		}
@@ -151,7 +151,7 @@ namespace halmavs2015.screens.FormWin {
 			Commons.SpriteBatch.Draw(ContentData.winform_bg, Commons.ScreenSize, Microsoft.Xna.Framework.Color.White);
 			if (wwin)
 				Commons.SpriteBatch.Draw(ContentData.game_bg, Commons.ScreenSize, Microsoft.Xna.Framework.Color.LightGray);
-			Commons.SpriteBatch.Draw(wintext, r, Microsoft.Xna.Framework.Color.White);
+			Commons.SpriteBatch.Draw(wintext, wintextRect, Microsoft.Xna.Framework.Color.White);
 			Commons.SpriteBatch.End();
 			if (!wwin)
 				ParticleManager.Draw(gameTime, globalTransformationMatrix, Commons.SpriteBatch);
