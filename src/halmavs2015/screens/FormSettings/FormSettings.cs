@@ -81,7 +81,7 @@ namespace halmavs2015.screens.FormSettings {
 			Text_Block.Text = ContentData.difficulty.ToString();
 		}
 
-		void saveskin(int digit) {
+		void saveskin(int skin) {
 			var skinfile = "skin.sav";
 			if (FileSystemUtils.IsFileExist(skinfile))
             {
@@ -89,7 +89,7 @@ namespace halmavs2015.screens.FormSettings {
 			}
 			MemoryStream savdata = new MemoryStream();
 			BinaryWriter bw = new BinaryWriter(savdata);
-			bw.Write(digit);
+			bw.Write(skin);
 			bw.Flush();
 			FileSystemUtils.Save(savdata, skinfile);
 		}

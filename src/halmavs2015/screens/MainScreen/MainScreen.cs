@@ -180,7 +180,7 @@ namespace halmavs2015.screens.MainScreen
             ContentData.difficulty++;
             if (ContentData.difficulty > ContentData.maxdifficulty) ContentData.difficulty = ContentData.maxdifficulty;
             Text_Block.Text = ContentData.difficulty.ToString();
-            SaveDiffitulty();
+            SaveDifficulty();
         }
 
         void Button_Down_Click(object sender, EventArgs e)
@@ -188,10 +188,10 @@ namespace halmavs2015.screens.MainScreen
             ContentData.difficulty--;
             if (ContentData.difficulty < 1) ContentData.difficulty = 1;
             Text_Block.Text = ContentData.difficulty.ToString();
-            SaveDiffitulty();
+            SaveDifficulty();
         }
 
-        void SaveDiffitulty()
+        void SaveDifficulty()
         {
             string filename = "diff.sav";
             if (FileSystemUtils.IsFileExist(filename)) FileSystemUtils.DeleteFile(filename);
