@@ -11,10 +11,10 @@ namespace halmavs2015
         /// Доска
         /// </summary>
         public static Texture2D boardframe;
-        public static Texture2D kl;
-        public static Texture2D kl2;
-        public static Texture2D kl_king;
-        public static Texture2D kl2_king;
+        public static Texture2D checker_white;
+        public static Texture2D checker_black;
+        public static Texture2D king_white;
+        public static Texture2D king_black;
         static System.Threading.Thread LoadDataThread;
 
         /// <summary>
@@ -100,10 +100,10 @@ namespace halmavs2015
             {
                
                 boardframe = Commons.Content.Load<Texture2D>("brd\\brd");
-                kl = Commons.Content.Load<Texture2D>("brd\\cw");
-                kl2 = Commons.Content.Load<Texture2D>("brd\\cb");
-                kl_king = Commons.Content.Load<Texture2D>("brd\\kw");
-                kl2_king = Commons.Content.Load<Texture2D>("brd\\kb");
+                checker_white = Commons.Content.Load<Texture2D>("brd\\cw");
+                checker_black = Commons.Content.Load<Texture2D>("brd\\cb");
+                king_white = Commons.Content.Load<Texture2D>("brd\\kw");
+                king_black = Commons.Content.Load<Texture2D>("brd\\kb");
                 ms_bg = Commons.Content.Load<Texture2D>("bw\\form\\Main\\FormBlackWhite");
 
 
@@ -242,10 +242,10 @@ namespace halmavs2015
             /// </summary>
 
             ContentData.boardframe = boardframe;
-            ContentData.kl = kl;
-            ContentData.kl2 = kl2;
-            ContentData.kl_king = kl_king;
-            ContentData.kl2_king = kl2_king;
+            ContentData.checker_white = checker_white;
+            ContentData.checker_black = checker_black;
+            ContentData.king_white = king_white;
+            ContentData.king_black = king_black;
 
             if (Commons.lang == 1) SetLang();
         }

@@ -19,10 +19,10 @@ namespace halmavs2015
         /// Доска
         /// </summary>
         public static Texture2D boardframe;
-        public static Texture2D kl;
-        public static Texture2D kl2;
-        public static Texture2D kl_king;
-        public static Texture2D kl2_king;
+        public static Texture2D checker_white;
+        public static Texture2D checker_black;
+        public static Texture2D king_white;
+        public static Texture2D king_black;
         public static Texture2D ga;
         public static Texture2D redhightlight;
 

@@ -6,10 +6,10 @@ namespace halmavs2015
     public static class StoneSkinData
     {
         public static Texture2D boardframe;
-        public static Texture2D kl;
-        public static Texture2D kl2;
-        public static Texture2D kl_king;
-        public static Texture2D kl2_king;
+        public static Texture2D checker_white;
+        public static Texture2D checker_black;
+        public static Texture2D king_white;
+        public static Texture2D king_black;
 
         //----------main------------
         public static Texture2D ms_bg;
@@ -94,10 +94,10 @@ namespace halmavs2015
             {
                 //======loading textures=========
                 boardframe = Commons.Content.Load<Texture2D>("brd\\stoneskin\\brd");
-                kl = Commons.Content.Load<Texture2D>("brd\\stoneskin\\cw");
-                kl2 = Commons.Content.Load<Texture2D>("brd\\stoneskin\\cb");
-                kl_king = Commons.Content.Load<Texture2D>("brd\\stoneskin\\kw");
-                kl2_king = Commons.Content.Load<Texture2D>("brd\\stoneskin\\kb");
+                checker_white = Commons.Content.Load<Texture2D>("brd\\stoneskin\\cw");
+                checker_black = Commons.Content.Load<Texture2D>("brd\\stoneskin\\cb");
+                king_white = Commons.Content.Load<Texture2D>("brd\\stoneskin\\kw");
+                king_black = Commons.Content.Load<Texture2D>("brd\\stoneskin\\kb");
 
                 //---------main----------
                 ms_bg = Commons.Content.Load<Texture2D>("stoneskin\\form\\main\\Form");
@@ -203,10 +203,10 @@ namespace halmavs2015
             ContentData.winform_bg = StoneSkinData.winform_bg;
             //--------brd-----------------
             ContentData.boardframe = StoneSkinData.boardframe;
-            ContentData.kl = StoneSkinData.kl;
-            ContentData.kl2 = StoneSkinData.kl2;
-            ContentData.kl_king = StoneSkinData.kl_king;
-            ContentData.kl2_king = StoneSkinData.kl2_king;
+            ContentData.checker_white = StoneSkinData.checker_white;
+            ContentData.checker_black = StoneSkinData.checker_black;
+            ContentData.king_white = StoneSkinData.king_white;
+            ContentData.king_black = StoneSkinData.king_black;
             //--------setting lang--------
             if (Commons.lang == 1)
             {

@@ -13,10 +13,10 @@ namespace halmavs2015
         static Thread LoadDataThread;
 
         public static Texture2D boardframe;
-        public static Texture2D kl;
-        public static Texture2D kl2;
-        public static Texture2D kl_king;
-        public static Texture2D kl2_king;
+        public static Texture2D checker_white;
+        public static Texture2D checker_black;
+        public static Texture2D king_white;
+        public static Texture2D king_black;
 
         public static Texture2D ms_bg;
         public static Texture2D ms_button_pvp;
@@ -82,10 +82,10 @@ namespace halmavs2015
             if (!isloaded)
             {
                 boardframe = Commons.Content.Load<Texture2D>("brd\\woodskin\\brd");
-                kl = Commons.Content.Load<Texture2D>("brd\\woodskin\\cw");
-                kl2 = Commons.Content.Load<Texture2D>("brd\\woodskin\\cb");
-                kl_king = Commons.Content.Load<Texture2D>("brd\\woodskin\\kw");
-                kl2_king = Commons.Content.Load<Texture2D>("brd\\woodskin\\kb");
+                checker_white = Commons.Content.Load<Texture2D>("brd\\woodskin\\cw");
+                checker_black = Commons.Content.Load<Texture2D>("brd\\woodskin\\cb");
+                king_white = Commons.Content.Load<Texture2D>("brd\\woodskin\\kw");
+                king_black = Commons.Content.Load<Texture2D>("brd\\woodskin\\kb");
                 ms_bg = Commons.Content.Load<Texture2D>("woodskin\\form\\main\\Form");
                 ms_button_pve = Commons.Content.Load<Texture2D>("woodskin\\form\\main\\buttonPlayerVsComputer");
                 ms_button_pve_rus = Commons.Content.Load<Texture2D>("woodskin\\form\\main\\buttonPlayerVsComputerRus");
@@ -189,10 +189,10 @@ namespace halmavs2015
             ContentData.winform_bg = winform_bg;
 
             ContentData.boardframe = WoodSkinData.boardframe;
-            ContentData.kl = WoodSkinData.kl;
-            ContentData.kl2 = WoodSkinData.kl2;
-            ContentData.kl_king = WoodSkinData.kl_king;
-            ContentData.kl2_king = WoodSkinData.kl2_king;
+            ContentData.checker_white = WoodSkinData.checker_white;
+            ContentData.checker_black = WoodSkinData.checker_black;
+            ContentData.king_white = WoodSkinData.king_white;
+            ContentData.king_black = WoodSkinData.king_black;
 
             if (Commons.lang == 1)
             {

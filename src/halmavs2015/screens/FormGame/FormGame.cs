@@ -82,10 +82,10 @@ namespace halmavs2015.screens.FormGame {
 
 			if (PhantomEngine2D.ScreenManager.ScreenManager.GetPreviousScreenName() != "FormSettings") {
 				Checkers_Control = new Checkers_Control(new Microsoft.Xna.Framework.Rectangle(0, 130, 480, 480),
-															 ContentData.boardframe, ContentData.kl2, ContentData.kl2_king, ContentData.kl, ContentData.kl_king);
+															 ContentData.boardframe, ContentData.checker_black, ContentData.king_black, ContentData.checker_white, ContentData.king_white);
 				_cc.Level = ContentData.difficulty;
 			} else if (curgamesave != null) {
-				_cc.SetSkin(ContentData.boardframe, ContentData.kl2, ContentData.kl2_king, ContentData.kl, ContentData.kl_king);
+				_cc.SetSkin(ContentData.boardframe, ContentData.checker_black, ContentData.king_black, ContentData.checker_white, ContentData.king_white);
 				_cc.Level = ContentData.difficulty;
 				_cc.Load(curgamesave);
 			}
